@@ -273,6 +273,9 @@ public class Gestion : MonoBehaviour {
 	
 	void Awake()
 	{
+		DontDestroyOnLoad(gameObject);
+		DontDestroyOnLoad(CamaraOriginal.gameObject);
+		DontDestroyOnLoad(Vista.transform.root.gameObject);
 		LogrosInicializacion();
 		try
 		{
@@ -1611,7 +1614,7 @@ public class Gestion : MonoBehaviour {
 				if (isEndOfGame)
 				{
 					if (	(objEstados.ObtenerValorLogro("nohaguardado2") == 0) && 
-							(!objEstados.esLogroCompletado("nohaguardado2")))
+							(!objEstados.esLogroCompletado("nohaguardado")))
 						{
 							
 							ActivarLogro(6);

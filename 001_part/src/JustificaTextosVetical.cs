@@ -11,6 +11,7 @@ public class JustificaTextosVetical : MonoBehaviour {
 		}
 	}
 		
+	void ParseText() { TraduceTextos(); }
 	private void TraduceTextos(){
 		
 		for (int i=0 ; i <ListaObjetos.Length; i++){

@@ -1,5 +1,4 @@
 using UnityEngine;
-public enum letras { NA, C, I }
 
 /// <summary>
 /// A pickable letter. Clicking it makes it the table's current letter and hides its backing sprite.

@@ -16,6 +16,21 @@ public class PulsoObjeto : MonoBehaviour
 		}	
 	}
 	
+	void OnMouseEnter()
+	{
+		Gestion.objGestion.SendMessage("EncenderRaton");
+	}
+	
+	void OnMouseOver()
+	{
+		Gestion.objGestion.SendMessage("PonToolTip", ToolTip);
+	}
+	
+	void OnMouseExit()
+	{
+		Gestion.objGestion.SendMessage("PonToolTip", string.Empty);
+	}
+	
 	public void Ejecuta()
 	{
 		// Tooltip Out

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BotoneMenuIdioma : MonoBehaviour {
+
+	public Language Idioma;
+
+	void OnMouseDown()
+	{
+		Gestion.objGestion.SendMessage("CambiaIdioma", Idioma);
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Marca las mallas que MesaLetras oculta al empezar.
+public class Polygon : MonoBehaviour {
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Marca una CutScene que lleva video.
+public class Video : MonoBehaviour {
+}

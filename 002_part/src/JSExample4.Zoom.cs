@@ -1,0 +1,6 @@
+public partial class JSExample4
+{
+	public float zoomSpeed;
+	public float zoomMin;
+	public float zoomMax;
+}
