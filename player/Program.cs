@@ -61,7 +61,7 @@ public static class Program
 				Engine.ReleaseButton(boton); Frames(1);
 				break;
 			case "drag":
-				string[] d = resto.Split(' ');
+				string[] d = resto.Split(new[] { ' ' }, 2);
 				Apunta(d[0]); Engine.PressButton(0); Frames(1);
 				Apunta(d[1]); Frames(1);
 				Engine.ReleaseButton(0); Frames(1);

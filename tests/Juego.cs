@@ -19,12 +19,20 @@ public abstract class Juego : IDisposable
 
 	protected Juego()
 	{
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "juego-" + Guid.NewGuid());
+		Directory.CreateDirectory(Application.persistentDataPath);
+		NuevaEjecucion();
+	}
+
+	/// <summary>A new run of the player on the same save folder.</summary>
+	protected static void NuevaEjecucion()
+	{
 		// The statics go back to their first values; a list or dictionary to a fresh copy of it.
 		foreach ((FieldInfo campo, object valor) in Estaticos)
 			campo.SetValue(null, valor is ICollection && !(valor is Array) ? Activator.CreateInstance(valor.GetType(), valor) : valor);
+		string guardado = Application.persistentDataPath;
 		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "juego-" + Guid.NewGuid());
-		Directory.CreateDirectory(Application.persistentDataPath);
+		Application.persistentDataPath = guardado;
 		Escenas.Registra();
 	}
 
