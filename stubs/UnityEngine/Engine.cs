@@ -65,14 +65,14 @@ namespace UnityEngine
 		public static void PressKey(KeyCode k) => keysDown.Add(k);
 		public static void ReleaseKey(KeyCode k) => keysUp.Add(k);
 
-		/// <summary>One frame: input, mouse messages, Update, coroutines, LateUpdate, triggers, destroys, level loads.</summary>
+		/// <summary>One frame: Start, mouse messages, Update, coroutines, LateUpdate, triggers, destroys, level loads.</summary>
 		public static void Step()
 		{
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
-			MouseMessages();
 			foreach (Behaviour b in Live())
 				if (!b.started && b.awoken) { b.started = true; Call(b, "Start"); }
+			MouseMessages();
 			foreach (Behaviour b in Live()) Call(b, "Update");
 			foreach (Routine r in routines.ToArray())
 				if (routines.Contains(r) && Time.frameCount > r.frame && Time.time >= r.resumeAt - 1e-4f) Advance(r);
