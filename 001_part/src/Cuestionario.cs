@@ -394,6 +394,7 @@ public class Cuestionario : MonoBehaviour
 		{
 			Destroy(ObjPadre);
 			gameObject.active = false;
+			return;
 	    }
 		Gestion.EstadoPantalla = 80; 
 	}
