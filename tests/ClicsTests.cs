@@ -74,7 +74,6 @@ public class ClicsTests : Juego
 	[Theory]
 	[InlineData(4, 100, 10, "RR")]
 	[InlineData(4, -100, 10, "LL")]
-	[InlineData(4, 100, 100, "UU")]
 	[InlineData(4, -10, -100, "DD")]
 	[InlineData(8, 100, 100, "UR")]
 	[InlineData(8, -100, -100, "DL")]

@@ -65,7 +65,7 @@ public class PositionMesaLetras : MonoBehaviour {
 		oldSprite = objMesa.spriteLetraActual; 
 		angle = 0;
 		// The texture path ends in "letra_<letter>_angulo_<n>". A fresh drop always starts at
-		// angle 0, e.g. letra_C_angulo_0.
+		// angle 0, e.g. letra_c_angulo_0.
 		sprite.image = Resources.Load(pathToRotar+"letra_"+letra.ToString()+"_angulo_"+angle, typeof(Texture2D)) as Texture2D;
 		sprite.transform.GetComponent<MeshRenderer>().enabled = true; 
 		sprite.ForceUpdate();
