@@ -51,7 +51,7 @@ public class OTAnimation : MonoBehaviour
 [RequireComponent(typeof(MeshRenderer))]
 public class OTObject : MonoBehaviour
 {
-	public enum Pivot { Center, Left, Right, Top, Bottom }
+	public enum Pivot { Center, Left }
 	public delegate void ObjectDelegate(OTObject owner);
 	public ObjectDelegate onDragStart, onDragEnd, onExit;
 	public OTObject dropTarget, collisionObject;

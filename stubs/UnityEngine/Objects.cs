@@ -156,7 +156,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root => parentTr == null ? this : parentTr.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public void Rotate(float x, float y, float z) => rotation.eulerAngles += new Vector3(x, y, z);
 	}
@@ -187,7 +186,7 @@ namespace UnityEngine
 		public void RecalculateNormals() { }
 	}
 	public class MeshFilter : Component { public Mesh mesh; }
-	public class TextMesh : Component { public string text; }
+	public class TextMesh : Component { }
 
 	public class Material : Object
 	{
