@@ -43,6 +43,31 @@ public class AccionesTests : Juego
 	}
 
 	[Fact]
+	public void UnInicioDeUnaCutSceneEsperaASuObjetoAntesDeQuitarLaPantallaDeCarga()
+	{
+		Gestion g = NuevaPartida();
+		g.pantallaCarga.SetActiveRecursively(true);
+		CutScene c = null;
+		Escena(() =>
+		{
+			c = CutScene("Escena", Nivel);
+			Accion<SoundByDemand>("Suena", c.gameObject).sound = "Blep";
+			GameObject espera = Objeto("Espera", Nivel, 0, 0, 0, false);
+			espera.AddComponent<Delay>().m_DelayTimeInSeconds = 1;
+			Accion<Inicio>("Arranque", c.gameObject).ObjetoParaActivar = espera;
+			ApagaEnciende enciende = Accion<ApagaEnciende>("Enciende", c.gameObject);
+			enciende.Objeto = Objeto("Luz", Nivel, 0, 0, 0, false);
+			enciende.Estado = true;
+		});
+		c.gameObject.active = true;
+		Espera(0.5f);
+		Assert.True(Activo("Espera") && Activo("PantallaCarga") && !Activo("Luz"));
+		Espera(1);
+		Assert.False(Activo("Espera") || Activo("PantallaCarga") || Activo("Escena"));
+		Assert.True(Activo("Luz"));
+	}
+
+	[Fact]
 	public void BloqueoYRefrescoMientrasSeJuega()
 	{
 		NuevaPartida();

@@ -73,10 +73,10 @@ namespace UnityEngine
 			foreach (Behaviour b in Live())
 				if (!b.started && b.awoken) { b.started = true; Call(b, "Start"); }
 			MouseMessages();
-			foreach (Behaviour b in Live()) Call(b, "Update");
+			foreach (Behaviour b in Live()) if (b.started) Call(b, "Update");
 			foreach (Routine r in routines.ToArray())
 				if (routines.Contains(r) && Time.frameCount > r.frame && Time.time >= r.resumeAt - 1e-4f) Advance(r);
-			foreach (Behaviour b in Live()) Call(b, "LateUpdate");
+			foreach (Behaviour b in Live()) if (b.started) Call(b, "LateUpdate");
 			Triggers();
 			while (pendingDestroy.Count > 0)
 			{
