@@ -134,10 +134,12 @@ public static class Escenas
 		g.MenuInicio = menu;
 
 		GameObject instrucciones = Objeto("MenuInstrucciones", raiz, 0, 0, 0, false);
+		GameObject pagina1 = Sprite<OTSprite>("Instrucciones 1", instrucciones, 0, 50, -10, 800, 400).gameObject;
+		GameObject pagina2 = Sprite<OTSprite>("Instrucciones 2", instrucciones, 0, 50, -10, 800, 400).gameObject;
 		ShadeButton siguiente = Boton("Siguiente", instrucciones, -250, audio);
 		siguiente.Siguiente = true;
-		siguiente.FondoA = Sprite<OTSprite>("Instrucciones 1", instrucciones, 0, 50, -10, 800, 400).gameObject;
-		siguiente.FondoB = Sprite<OTSprite>("Instrucciones 2", instrucciones, 0, 50, -10, 800, 400).gameObject;
+		siguiente.FondoA = pagina1;
+		siguiente.FondoB = pagina2;
 		Boton("Anterior", instrucciones, -300, audio).Anterior = true;
 		instrucciones.SetActiveRecursively(false);
 		g.MenuInstrucciones = instrucciones;

@@ -12,6 +12,7 @@ public class AccionesTests : Juego
 		Gestion g = NuevaPartida();
 		OTAnimatingSprite alicia = Busca("Alicia").GetComponent<OTAnimatingSprite>();
 		g.pantallaCarga.SetActiveRecursively(true);
+		EjecutaAnimacion anima = null;
 		Escena(() =>
 		{
 			GameObject lampara = Objeto("Lampara", Nivel);
@@ -26,7 +27,7 @@ public class AccionesTests : Juego
 			cambia.Valor = true;
 			Accion<Destruye>("Destruye", c.gameObject).ListaDestroy = new[] { Objeto("Jarron", Nivel) };
 			Accion<SoundByDemand>("Suena", c.gameObject).sound = "Blep";
-			EjecutaAnimacion anima = Accion<EjecutaAnimacion>("Anima", c.gameObject);
+			anima = Accion<EjecutaAnimacion>("Anima", c.gameObject);
 			anima.Actor = alicia;
 			anima.NombreAnimacion = "UU";
 			Accion<Delay>("Espera", c.gameObject).m_DelayTimeInSeconds = 1;
@@ -40,6 +41,11 @@ public class AccionesTests : Juego
 		Assert.True(Activo("Espera") && Activo("PantallaCarga"));
 		Espera(1);
 		Assert.False(Activo("Escena") || Activo("Arranque") || Activo("PantallaCarga"));
+		alicia.looping = true;
+		anima.VolverAlEstadoAnterior = true;
+		anima.gameObject.active = true;
+		Espera(1);
+		Assert.True(alicia.looping);
 	}
 
 	[Fact]

@@ -61,13 +61,17 @@ public class ArranqueTests : Juego
 		Player("click Como jugar");
 		Assert.True(Activo("MenuInstrucciones"));
 		Assert.False(Activo("MenuInicio"));
+		Assert.True(Activo("Instrucciones 1"));
+		Assert.False(Activo("Instrucciones 2"));
 		Player("click Siguiente");
-		Assert.NotEqual(Activo("Instrucciones 1"), Activo("Instrucciones 2"));
+		Assert.True(Activo("Instrucciones 2"));
+		Assert.False(Activo("Instrucciones 1"));
 		Material fundido = Busca("Siguiente Resalte").renderer.material;
 		float alfa = fundido.GetColor("_TintColor").a;
 		Frames(5);
 		Assert.NotEqual(alfa, fundido.GetColor("_TintColor").a);
-		Player("click Anterior");
+		Busca("Anterior").GetComponent<ShadeButton>().audio = null;
+		Player("point Anterior", "click Anterior");
 		Assert.True(Activo("MenuInicio"));
 		Assert.False(Activo("MenuInstrucciones"));
 	}

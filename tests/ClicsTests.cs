@@ -62,6 +62,8 @@ public class ClicsTests : Juego
 		alicia.SendMessage("VeteA");
 		Espera(3);
 		Assert.True(Vector3.Distance(new Vector3(-200, -300, -5), alicia.transform.position) < 1);
+		mover.MirarHaciaLugar(new Vector3(0, -290, 0));
+		Assert.Equal("RR", alicia.animationFrameset);
 		CambiaRopa ropa = null;
 		Escena(() => ropa = Escenas.Objeto("Ropa", Busca("NIVEL"), 0, 0, 0, false).AddComponent<CambiaRopa>());
 		ropa.Actor = mover;

@@ -30,7 +30,8 @@ public class ConversacionTests : Juego
 	public void HablaConSubtitulosColorYEscapeSaltaLinea()
 	{
 		Arranca();
-		Conversacion c = Conversacion("A001", "A003");
+		Gestion.ListaAudioTraduccion[Gestion.ListaAudioClips.IndexOf("A001")] = "What a big bed.<p0.2>Dos<p1>";
+		Conversacion c = Conversacion("A001", "A002");
 		c.gameObject.active = true;
 		Frames(1);
 		Assert.Equal("What a big bed.", Texto);
@@ -38,12 +39,14 @@ public class ConversacionTests : Juego
 		Assert.Same(habla, actor.animation);
 		Assert.Equal(100, Gestion.EstadoPantalla);
 		Player("key Escape");
-		Assert.Equal("The burger goes on the table.", Texto);
+		Assert.Equal("Here's a burger", Texto);
+		Espera(0.3f);
+		Assert.Equal("Here's a burger", Texto);
 		Espera(1.5f);
 		Assert.False(c.gameObject.active);
 		Assert.Same(quieta, actor.animation);
 		Assert.Equal(string.Empty, Texto);
-		Assert.Equal(2, Sociable);
+		Assert.Equal(3, Sociable);
 	}
 
 	[Fact]

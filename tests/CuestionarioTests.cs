@@ -123,5 +123,9 @@ public class CuestionarioTests : Juego
 		Assert.False(Activo("PDA") || Activo("Tabasco"));
 		Assert.True(respuesta.active);
 		Assert.Equal("The burger goes on the table.", Gestion._TextoDialogoBase.GetComponent<OTTextSprite>().text);
+		c.gameObject.active = false;
+		c.gameObject.active = true;
+		Frames(1);
+		Assert.Single(GameObject.FindGameObjectsWithTag("PreguntaPor"));
 	}
 }

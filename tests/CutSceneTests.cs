@@ -62,7 +62,7 @@ public class CutSceneTests : Juego
 		Assert.All(jugadas, j => Assert.Single(j));
 		Assert.True(jugadas.Distinct().Count() > 1);
 		CutScene s = Escena3(secuencial: true);
-		Assert.Equal(new[] { "1", "2", "2" }, new[] { Reproduce(s), Reproduce(s), Reproduce(s) });
+		Assert.Equal(new[] { "0", "1", "2", "2" }, new[] { Reproduce(s), Reproduce(s), Reproduce(s), Reproduce(s) });
 	}
 
 	[Fact]

@@ -54,7 +54,7 @@ public class EscenarioTests : Juego
 		Va(0);
 		Assert.Equal(5, puerta.transform.position.z);
 		Va(200);
-		Assert.Equal(-5, puerta.transform.position.z);
+		Assert.Equal(0, puerta.transform.position.z);
 		Assert.True(Activo("MotoEncendida"));
 		Assert.False(Activo("Moto"));
 		Va(400);
@@ -150,6 +150,9 @@ public class EscenarioTests : Juego
 		Frames(1);
 		Assert.Equal(60, sombra.transform.position.z);
 		Assert.Equal(new Vector3(0.5f, 0.5f, 0), paseante.transform.localScale);
+		Assert.Equal(11.2f, Camera.main.transform.position.x, 3);
+		paseante.transform.position = new Vector3(50, -192, 0);
+		Frames(5);
 		Assert.Equal(11.2f, Camera.main.transform.position.x, 3);
 	}
 

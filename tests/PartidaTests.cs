@@ -100,8 +100,10 @@ public class PartidaTests : Juego
 		Gestion.objGestion.SendMessage("CargarMenu", "Carga");
 		Assert.True(Gestion.MenuCargar);
 		Gestion.objGestion.SendMessage("CargaPartida", "partida1");
-		Frames(2);
+		Espera(3);
 		Assert.True(EnBolso("Tabasco"));
 		Assert.Equal("HabitacionBlaine", Application.loadedLevelName);
+		Assert.Equal("00 Gestion", Busca("NIVEL").transform.parent.name);
+		Assert.Equal(0, Gestion.EstadoPantalla);
 	}
 }

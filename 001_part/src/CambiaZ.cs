@@ -21,7 +21,7 @@ public class CambiaZ : MonoBehaviour {
 
     void OnTriggerExit(Collider other) {
 		Vector3 pos = gameObject.transform.position ;
-		pos.z = posIni.z-distancia;
+		pos.z = posIni.z;
 		gameObject.transform.position = pos ;
 
     }

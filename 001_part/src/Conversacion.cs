@@ -167,11 +167,12 @@ public class Conversacion : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Escape skips the current line. With the audio stopped and the flag set, the next frame
-		// starts the following line.
+		// Escape skips the current line. With the audio and its subtitle chunks stopped and the flag
+		// set, the following line starts at once.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			AudioPersonaje.Stop();
+			StopAllCoroutines();
 			acabePonerTexto = true;
 		}
 		

@@ -137,7 +137,7 @@ public class Cuestionario : MonoBehaviour
 				borradoBoton = true;
 			}
 		}
-		if(borradoBoton)
+		if(borradoBoton && !LineaC.Exists(l => l.Texto == "PreguntaPor"))
 		{
 			// Creamos la opción de "preguntar por" que implica mostrar la gestión por objetos.
 			a = new Cuestionario.LineaCuestionario();
@@ -354,7 +354,7 @@ public class Cuestionario : MonoBehaviour
 		{
 			Debug.Log("Voy a ver si activo la linea "+LineaC[i].Texto+LineaC[i].UsamosVariable+LineaC[i].BorraAlAcabar+LineaC[i].SeMostro);
 			// Desactivamos las conversaciones
-			if(LineaC[i].ConversacionGO.active==true)
+			if(LineaC[i].ConversacionGO.active==true && LineaC[i].ConversacionGO != gameObject)
 			{
 				LineaC[i].ConversacionGO.SetActiveRecursively(false);
 			}
@@ -406,7 +406,7 @@ public class Cuestionario : MonoBehaviour
 		string Linea = string.Empty;
 		if(lineaTextosYPausas.Length>1)
 		{
-			for(int i = 0;i<lineaTextosYPausas.Length-1;i=i+2)
+			for(int i = 0;i<lineaTextosYPausas.Length;i=i+2)
 			{
 				Linea = Linea + lineaTextosYPausas[i];
 			}

@@ -76,13 +76,14 @@ public class CutScene : MonoBehaviour
 			indiceAccion =  0;
 			if( EjecucionAleatoria == true )
 			{
-				// With 3 actions, a value of 0.6 gives RoundToInt(1.2) = 1.
-				indiceAccion =  Mathf.RoundToInt(Random.value*(ListaAcciones.Count-1));
+				// With 3 actions, a value of 0.6 gives (int)1.8 = 1.
+				indiceAccion =  (int)(Random.value*ListaAcciones.Count)%ListaAcciones.Count;
 			}
 			if( Secuencial == true )
 			{
-				// NumVeces is increased before it is used, so the first activation plays index 1
-				// and later ones stay on the last. With 3 actions: 1, 2, 2.
+				// Each activation plays index NumVeces and then moves it on, stopping at the last.
+				// With 3 actions: 0, 1, 2, 2.
+				indiceAccion = NumVeces;
 				if( NumVeces < ListaAcciones.Count-1 )
 				{
 					NumVeces++;
@@ -91,7 +92,6 @@ public class CutScene : MonoBehaviour
 				{
 					NumVeces = ListaAcciones.Count-1;
 				}
-				indiceAccion = NumVeces;
 			}
 		}
 		else

@@ -145,7 +145,7 @@ public class EjecutaAnimacion:MonoBehaviour
 			Actor.looping = PonerLoop;
 			Actor.Play();
 		}
-		else
+		else if(!VolverAlEstadoAnterior)
 		{
 			Actor.looping = false;
 		}

@@ -195,8 +195,9 @@ public class Gestion : MonoBehaviour {
 		//Cuando carga el nivel
 		if (level > 0)
 		{
-			// Scene index 0 is skipped, and so is reloading the same index as before.
-			if (level != NivelAnteriorCargado)
+			// Scene index 0 is skipped, and so is reloading the same index as before unless
+			// CargaNivel asked for it, since LimpiaNivel has then destroyed the old NIVEL.
+			if (level != NivelAnteriorCargado || CargandoNivel)
 			{
 				Resources.UnloadUnusedAssets();
 				ModoMenuPrincipal = false;
@@ -317,7 +318,7 @@ public class Gestion : MonoBehaviour {
 		
 		_TextoDialogoBase = TextoDialogoBase;
 		
-		_FuenteCuestionario = FuenteCuestionario;
+		FuenteCuestionario = _FuenteCuestionario;
 		
 		_Vista = Vista;
 		

@@ -41,7 +41,7 @@ public class Ilumina : MonoBehaviour {
         }
         if( FadeOut ) {
             modelo._tintColor = Color.Lerp(modelo._tintColor, colorRegreso, Time.deltaTime * VelocidadFade);
-            if ( modelo._tintColor == ColorTinta ) {
+            if ( modelo._tintColor == colorRegreso ) {
                 FadeOut = false;
             }
         }

@@ -51,9 +51,9 @@ public class MoveConDedo : MonoBehaviour {
 
 	public void MirarHaciaLugar (Vector3 hacia){
 		 
+		PosDestino=hacia;
 		CambiaAnimacion();
 		CambiaDeEstado ("Quieta");
-		PosDestino=hacia;
 	}
 	public void VeteA ()
 	{
@@ -167,7 +167,7 @@ public class MoveConDedo : MonoBehaviour {
 						}		
 			}
 			if(!yaexiste){
-				DondeIr=tipa.animation.framesets[0].name;
+				tipa.animationFrameset=tipa.animation.framesets[0].name;
 					}
 			tipa.Play();
 	}// fin cambia animacion

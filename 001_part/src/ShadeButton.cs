@@ -49,7 +49,7 @@ public class ShadeButton : MonoBehaviour
 			
 		}
 	}
-	void OnAwake()
+	void Awake()
 	{
 		if(this.Siguiente)
 		{
@@ -58,14 +58,15 @@ public class ShadeButton : MonoBehaviour
 		
 		}
 	}
-	void OnStart()
+	void Start()
 	{
 		if(this.Salir)
 		{
 			if(Application.platform == RuntimePlatform.OSXPlayer 
 			   || Application.platform == RuntimePlatform.WindowsPlayer
 			   || Application.platform == RuntimePlatform.OSXEditor
-			   || Application.platform == RuntimePlatform.WindowsEditor)
+			   || Application.platform == RuntimePlatform.WindowsEditor
+			   || Application.platform == RuntimePlatform.LinuxPlayer)
 			{this.gameObject.active = true;}
 			else
 			   {this.gameObject.active = false;}	   
@@ -212,7 +213,10 @@ public class ShadeButton : MonoBehaviour
 
 	void OnMouseEnter()
 	{	
-		PlayAudioEffect(this.audionombre2);
+		if(this.audio != null)
+		{
+			PlayAudioEffect(this.audionombre2);
+		}
 		// Hovering reverses a running fade-out and fades toward limit.
 		this.apagar = false;
 		this.encender = true;

@@ -44,7 +44,7 @@ public class perspectiva : MonoBehaviour {
 		//EFECTO SCROLL
 		if(Gestion._Vista) {
 			Vector2 posisionify = Gestion._Vista.position;
-			if (posScreen.x > 0.6f && posScreen.x < 0.4f){
+			if (posScreen.x < 0.6f && posScreen.x > 0.4f){
 				ScrollActivo = false;
 			}else{
 				destino = transform.position;

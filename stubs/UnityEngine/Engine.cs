@@ -338,6 +338,8 @@ namespace UnityEngine
 			return new Coroutine();
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
 		static void Advance(Routine r)
 		{
 			bool more;

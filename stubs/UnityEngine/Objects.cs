@@ -127,6 +127,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 		public static void print(object message) => Debug.Log(message);
 	}
 
