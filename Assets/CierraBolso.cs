@@ -11,7 +11,7 @@ public class CierraBolso : MonoBehaviour {
 		// Enabling acts as a one-shot trigger: close the bag, then switch itself off so it can be
 		// enabled again.
 		GameObject e0 = GameObject.Find("00 Gestion");
-		ActivaPDA Ac = e0.GetComponent("ActivaPDA") as ActivaPDA;
+		ActivaPDA Ac = e0.GetComponent<ActivaPDA>();
 		Ac.CierraBolso();
 		gameObject.active=false;
 	}

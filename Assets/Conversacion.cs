@@ -106,7 +106,7 @@ public class Conversacion : MonoBehaviour {
 		// A new holder object is created on every activation and destroyed in OnDisable, so each
 		// run owns one AudioSource.
 		gestionAudioPersonaje = new GameObject();
-		AudioPersonaje = gestionAudioPersonaje.AddComponent("AudioSource") as AudioSource;
+		AudioPersonaje = gestionAudioPersonaje.AddComponent<AudioSource>();
 		l = 0;
 		PlayConv = true;
 		acabePonerTexto = true;
@@ -134,7 +134,7 @@ public class Conversacion : MonoBehaviour {
 			for(int i = 0;i<lineaTextosYPausas.Length-1;i=i+2)
 			{
 				cadDesc.Add(lineaTextosYPausas[i]);
-				string s = lineaTextosYPausas[i+1].ToString();
+				string s = lineaTextosYPausas[i+1];
 				s = s.Substring(1);
 				float f = float.Parse(s);
 				cadDescPausas.Add(f);

@@ -12,17 +12,17 @@ void Awake() {
 Vector3 Desplazamiento=new Vector3(0.0f,-distancia,0.0f);
 int i=0;
 foreach (Language idioma in Enum.GetValues(typeof(Language))) {
-string TextDelIdioma= Enum.GetName(typeof(Language),idioma) as string;
+string TextDelIdioma= Enum.GetName(typeof(Language),idioma);
 GameObject ElTexto= Instantiate(InstSpriteTexto,gameObject.transform.position,Quaternion.identity)as GameObject;
 ElTexto.transform.parent=gameObject.transform;
-OTTextSprite otide= ElTexto.GetComponent("OTTextSprite")as OTTextSprite;
+OTTextSprite otide= ElTexto.GetComponent<OTTextSprite>();
 otide.text=TextDelIdioma;
 otide.spriteContainer=FuenteTexto;
 // Item i sits i*distancia below Desfase. For example, with distancia 50 the third item is 100
 // lower.
 otide.position=Desfase+Desplazamiento*i ;
 otide.size= new Vector2(0.7f,0.7f);
-BotoneMenuIdioma mBotone= ElTexto.GetComponent("BotoneMenuIdioma")as BotoneMenuIdioma;
+BotoneMenuIdioma mBotone= ElTexto.GetComponent<BotoneMenuIdioma>();
 mBotone.Idioma=idioma;
 
 i++;

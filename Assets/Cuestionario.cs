@@ -307,11 +307,11 @@ public class Cuestionario : MonoBehaviour
         // Change translation deponding on the size of the object on OT
         // El texto no está centrado con lo que necesito corregir la posición.
         ObjBackground.transform.position = ObjBackground.transform.position + Vector3.up*((firstText+lastText)/2+10f)+Vector3.right*390f;
-		MeshFilter meshFilter = (MeshFilter)ObjBackground.AddComponent(typeof (MeshFilter));
+		MeshFilter meshFilter = ObjBackground.AddComponent<MeshFilter>();
 		// CreateMesh spans minus width to plus width, so these are half sizes. After 3 shown lines
 		// Separacion is -155, giving a half-height of (155+40)/2+75 = 172.5.
 		meshFilter.mesh = CreateMesh(655f, (-Separacion+40f)/2+75);
-		MeshRenderer rend = ObjBackground.AddComponent(typeof (MeshRenderer)) as MeshRenderer;
+		MeshRenderer rend = ObjBackground.AddComponent<MeshRenderer>();
 		Material Settings = Resources.Load("BackgroundDialog",typeof(Material)) as Material;
 		ObjBackground.renderer.material = Settings;
 		Gestion.EstadoPantalla = 80; 

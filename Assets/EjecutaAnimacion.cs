@@ -77,11 +77,11 @@ public class EjecutaAnimacion:MonoBehaviour
 			soundTemp = new GameObject();
 			soundTemp.active = true;
 			soundTemp.name = "SonidoTemporal";
-			AudioSource a = (AudioSource)soundTemp.AddComponent("AudioSource");
+			AudioSource a = soundTemp.AddComponent<AudioSource>();
 			// Within minDistance the sound plays at full volume, so distance from the listener
 			// does not fade it.
 			a.minDistance = 2000f;
-			a.audio.clip = SonidoParaAnimacion;
+			a.clip = SonidoParaAnimacion;
 			a.Play();
 		}
 		// The previous container, animation, frameset and play state are saved before PlayAccion

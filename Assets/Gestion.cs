@@ -370,7 +370,7 @@ public class Gestion : MonoBehaviour {
 		
 		inicio = true;
 		
-		scrActivaPDA = this.gameObject.GetComponent("ActivaPDA") as ActivaPDA;
+		scrActivaPDA = this.gameObject.GetComponent<ActivaPDA>();
 		
 		Animaciones = GameObject.Find("/OT/Animations");
 		Contenedores = GameObject.Find("/OT/Containers");
@@ -596,7 +596,7 @@ public class Gestion : MonoBehaviour {
 								scrActivaPDA.AbreBolso();
 								break;
 							}
-							switch ((individualHit.collider.gameObject as GameObject).tag)
+							switch (individualHit.collider.gameObject.tag)
 							{
 								case "WayPoints":
 								{

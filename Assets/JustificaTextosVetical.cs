@@ -15,7 +15,7 @@ public class JustificaTextosVetical : MonoBehaviour {
 	private void TraduceTextos(){
 		
 		for (int i=0 ; i <ListaObjetos.Length; i++){
-			OTTextSprite mio=ListaObjetos[i].GetComponent("OTTextSprite")as OTTextSprite;
+			OTTextSprite mio=ListaObjetos[i].GetComponent<OTTextSprite>();
 			// Each text object's name is used as its translation key.
 			mio.text=LanguageManager.GetText(mio.name);
 			

@@ -34,7 +34,7 @@ public class PulsoObjeto : MonoBehaviour
 	public void Ejecuta()
 	{
 		// Tooltip Out
-		Gestion.objGestion.SendMessage("PonToolTip",(string.Empty));
+		Gestion.objGestion.SendMessage("PonToolTip",string.Empty);
 		
 		if (CutSceneObjeto) {
 			CutSceneObjeto.active = true;

@@ -18,20 +18,20 @@ public class perspectiva : MonoBehaviour {
 
 	void Awake () {
 		// The first child must carry an OTAnimatingSprite.
-		Personaje = transform.gameObject.transform.GetChild(0).GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
+		Personaje = transform.gameObject.transform.GetChild(0).GetComponent<OTAnimatingSprite>();
 		PersonajeGO = transform.gameObject.transform.GetChild(0).gameObject;
 		escalaInicio = transform.localScale;
 		PosicionInicio = Camera.mainCamera.WorldToScreenPoint(transform.position);	
 		if (Gestion._Vista)
 		{
-			Vista = Gestion._Vista.GetComponent("OTView") as OTView;
+			Vista = Gestion._Vista;
 		}
 	
 	}
 	
 	void OnDrawGizmosSelected() {
         GameObject tt = GameObject.Find ("View");
-		Vista = tt.GetComponent ("OTView") as OTView;
+		Vista = tt.GetComponent<OTView>();
         Gizmos.color = Color.white;
         // The horizon height is Screen.height times yPerspectiva, drawn across the view's world
         // width.

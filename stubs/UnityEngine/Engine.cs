@@ -115,9 +115,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static Type TypeNamed(string n) =>
-			AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetTypes().FirstOrDefault(t => t.Name == n)).First(t => t != null);
-
 		static void Wake(Component c)
 		{
 			if (!c.awoken)

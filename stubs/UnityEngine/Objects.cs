@@ -63,10 +63,8 @@ namespace UnityEngine
 		}
 
 		public Component AddComponent(Type t) => Engine.Add(this, t);
-		public Component AddComponent(string type) => AddComponent(Engine.TypeNamed(type));
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c));
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 		public T GetComponentInChildren<T>() where T : Component => GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
@@ -79,7 +77,6 @@ namespace UnityEngine
 		public Renderer renderer => GetComponent<Renderer>();
 		public Camera camera => GetComponent<Camera>();
 		public Collider collider => GetComponent<Collider>();
-		public AudioSource audio => GetComponent<AudioSource>();
 
 		public void SendMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => Engine.Message(this, m, v, o, 0);
 		public void SendMessage(string m, SendMessageOptions o) => Engine.Message(this, m, null, o, 0);
@@ -104,9 +101,7 @@ namespace UnityEngine
 		public Renderer renderer => go.renderer;
 		public Camera camera => go.camera;
 		public Collider collider => go.collider;
-		public AudioSource audio => go.audio;
 		public Component GetComponent(Type t) => go.GetComponent(t);
-		public Component GetComponent(string t) => go.GetComponent(t);
 		public T GetComponent<T>() where T : Component => go.GetComponent<T>();
 		public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
