@@ -10,9 +10,7 @@ public class CierraBolso : MonoBehaviour {
 	{	
 		// Enabling acts as a one-shot trigger: close the bag, then switch itself off so it can be
 		// enabled again.
-		GameObject e0 = GameObject.Find("00 Gestion");
-		ActivaPDA Ac = e0.GetComponent<ActivaPDA>();
-		Ac.CierraBolso();
+		GameObject.Find("00 Gestion").GetComponent<ActivaPDA>().CierraBolso();
 		gameObject.active=false;
 	}
 	void OnDisable () {

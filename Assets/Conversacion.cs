@@ -134,10 +134,7 @@ public class Conversacion : MonoBehaviour {
 			for(int i = 0;i<lineaTextosYPausas.Length-1;i=i+2)
 			{
 				cadDesc.Add(lineaTextosYPausas[i]);
-				string s = lineaTextosYPausas[i+1];
-				s = s.Substring(1);
-				float f = float.Parse(s);
-				cadDescPausas.Add(f);
+				cadDescPausas.Add(float.Parse(lineaTextosYPausas[i+1].Substring(1)));
 			}
 		}
 		if(lineaTextosYPausas.Length==1)

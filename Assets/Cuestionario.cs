@@ -111,14 +111,13 @@ public class Cuestionario : MonoBehaviour
 			Gestion.CuestinarioActivoRaiz = gameObject;
 		}
 		// Posicion Maxima Rama Derecha
-		Vector3 v3 = new Vector3(0.05f,0.42f,0);
-		Vector3 posIni = Camera.mainCamera.ViewportToWorldPoint(v3);
+		Vector3 posIni = Camera.mainCamera.ViewportToWorldPoint(new Vector3(0.05f,0.42f,0));
 		int indiceLinea = 0;
 		// Creamos un gameobject padre que unificará todas las líneas
 		ObjPadre = new GameObject();
 		ObjPadre.name = "Padre";
 		ObjPadre.tag = "Finish";
-		ObjPadre.transform.position = Camera.mainCamera.ViewportToWorldPoint(v3)+new Vector3(0f,0f,500f);
+		ObjPadre.transform.position = posIni+new Vector3(0f,0f,500f);
 		// Comprobamos la colección de los elementos Asociados a los listados de preguntas por si está en estado NULL abortamos 
 		// la rama asociada a esas preguntas
 		bool borradoBoton = false;
@@ -167,14 +166,8 @@ public class Cuestionario : MonoBehaviour
 		// LineaTexto is parallel to LineaC by index. Every line gets an object even when hidden,
 		// so the indices still match in VolverAlCuestionario.
 		LineaTexto = new GameObject[LineaC.Count];
-		OTSpriteAtlasCocos2DFnt FontNormal;
-		OTSpriteAtlasCocos2DFnt FontResalte;
-		GameObject goNormal;
-		GameObject goSeleccion;
-		goNormal = GameObject.Find("/OT/Containers/Fuente Cuestionario");
-		goSeleccion = GameObject.Find("/OT/Containers/Fuente Seleccion Preguntas");
-		FontNormal = goNormal.GetComponent<OTSpriteAtlasCocos2DFnt>();
-		FontResalte = goSeleccion.GetComponent<OTSpriteAtlasCocos2DFnt>();
+		OTSpriteAtlasCocos2DFnt FontNormal = GameObject.Find("/OT/Containers/Fuente Cuestionario").GetComponent<OTSpriteAtlasCocos2DFnt>();
+		OTSpriteAtlasCocos2DFnt FontResalte = GameObject.Find("/OT/Containers/Fuente Seleccion Preguntas").GetComponent<OTSpriteAtlasCocos2DFnt>();
 		int indiceConv = 0;
 		bool add = false;
 		// Buscamos los cuestionaros y establecemos la conversación a relanzar en caso de pulsar sobre el texto
@@ -276,12 +269,11 @@ public class Cuestionario : MonoBehaviour
 				else
 				{
 					// Buscamos el texto y mostramos la conversación activa hasta que no escuchamos todas no mostramos el resto.
-					Conversacion CompConv = li.ConversacionGO.GetComponent<Conversacion>();
-					if(CompConv.Linea.Count>0)
+					if(cv.Linea.Count>0)
 					{
 						// This uses the same translation-key rule as Conversacion, so the first
 						// line needs an Audio. Pause tags are stripped for the menu text.
-						string tempor2 = (CompConv.Linea[0].Audio.name).Split(new string[]{" "},System.StringSplitOptions.None)[0];
+						string tempor2 = (cv.Linea[0].Audio.name).Split(new string[]{" "},System.StringSplitOptions.None)[0];
 						int indiceAudio2 = Gestion.ListaAudioClips.IndexOf(tempor2);
 						o.text = limpiaCadena(Gestion.ListaAudioTraduccion[indiceAudio2]);
 					}
@@ -302,7 +294,7 @@ public class Cuestionario : MonoBehaviour
 		ObjBackground.name = "FondoTexto";
 		ObjBackground.tag = "Finish";
 		ObjBackground.transform.parent = ObjPadre.transform;
-		ObjBackground.transform.position = Camera.mainCamera.ViewportToWorldPoint(v3)+new Vector3(220f,10f,380f);;
+		ObjBackground.transform.position = posIni+new Vector3(220f,10f,380f);
 		ObjBackground.transform.Rotate(180f,0f,0f);
         // Change translation deponding on the size of the object on OT
         // El texto no está centrado con lo que necesito corregir la posición.
@@ -311,9 +303,8 @@ public class Cuestionario : MonoBehaviour
 		// CreateMesh spans minus width to plus width, so these are half sizes. After 3 shown lines
 		// Separacion is -155, giving a half-height of (155+40)/2+75 = 172.5.
 		meshFilter.mesh = CreateMesh(655f, (-Separacion+40f)/2+75);
-		MeshRenderer rend = ObjBackground.AddComponent<MeshRenderer>();
-		Material Settings = Resources.Load("BackgroundDialog",typeof(Material)) as Material;
-		ObjBackground.renderer.material = Settings;
+		ObjBackground.AddComponent<MeshRenderer>();
+		ObjBackground.renderer.material = Resources.Load("BackgroundDialog",typeof(Material)) as Material;
 		Gestion.EstadoPantalla = 80; 
 	}
 	

@@ -350,9 +350,6 @@ public class Gestion : MonoBehaviour {
 			
 		}
 		
-		OTSprite icon_bolso = IconoBolso.GetComponent<OTSprite>();
-		OTSprite icon_salir = IconoSalirMenu.GetComponent<OTSprite>();
-		
 		_ListaColoresTextos = new ListaColoresTextos[this.ListaColoresTextos.Length];
 		this.ListaColoresTextos.CopyTo(_ListaColoresTextos,0);
 		
@@ -1342,9 +1339,8 @@ public class Gestion : MonoBehaviour {
 				// the second field, and the translation is the whole third field. Bad lines are
 				// logged with their 1-based number and reading goes on.
 				string[] lineaTexto = auxTexto.Split(new string[] {"#"}, System.StringSplitOptions.None);
-				string temptexto = lineaTexto[1];
-				ListaAudioClips.Add(temptexto.Split(new string[] {" "}, System.StringSplitOptions.None)[0]);
-				ListaAudioTraduccion.Add(auxTexto.Split(new string[] {"#"}, System.StringSplitOptions.None)[2]);
+				ListaAudioClips.Add(lineaTexto[1].Split(new string[] {" "}, System.StringSplitOptions.None)[0]);
+				ListaAudioTraduccion.Add(lineaTexto[2]);
 			}
 			catch
 			{

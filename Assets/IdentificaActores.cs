@@ -86,10 +86,9 @@ public class IdentificaActores : MonoBehaviour
 					// The frame is reset to the start of the current frameset before the animation
 					// is swapped.
 					string Str = ActorData[i].SpriteActor.animationFrameset;
-					if((ActorData[i].AnimacionHabla.GetFrameset(Str))!=null)
+					if(ActorData[i].AnimacionHabla.GetFrameset(Str)!=null)
 					{
-					int  Val = (ActorData[i].AnimacionHabla.GetFrameset(Str)).startFrame;
-					ActorData[i].SpriteActor.frameIndex = Val;
+					ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionHabla.GetFrameset(Str).startFrame;
 					}
 					
 					ActorData[i].SpriteActor.animation = ActorData[i].AnimacionStand;
@@ -107,8 +106,7 @@ public class IdentificaActores : MonoBehaviour
 	{
 		// Matches on the enum name, so nombreActor must be spelled and cased exactly as the
 		// Actores value.
-		string Str = ActorData[i].IdActor.ToString();		
-		if(Str==nombreActor)
+		if(ActorData[i].IdActor.ToString()==nombreActor)
 		{
 			Debug.Log(nombreActor+ " empieza a Hablar");
 			// A named actor without a talk animation is left untouched.
@@ -121,10 +119,9 @@ public class IdentificaActores : MonoBehaviour
 					// The frameset name is read before the animation changes. The stand branch
 					// below reads it after assigning the stand animation.
 					string StStr = ActorData[i].SpriteActor.animationFrameset;
-					if(ActorData[i].AnimacionStand!=null&&(ActorData[i].AnimacionStand.GetFrameset(StStr))!=null)
+					if(ActorData[i].AnimacionStand!=null&&ActorData[i].AnimacionStand.GetFrameset(StStr)!=null)
 					{
-					int  Val = (ActorData[i].AnimacionStand.GetFrameset(StStr)).startFrame;
-					ActorData[i].SpriteActor.frameIndex = Val;
+					ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionStand.GetFrameset(StStr).startFrame;
 					}
 					
 					ActorData[i].SpriteActor.animation = ActorData[i].AnimacionHabla;
@@ -144,10 +141,9 @@ public class IdentificaActores : MonoBehaviour
 			{
 			ActorData[i].SpriteActor.animation = ActorData[i].AnimacionStand;
 				string StrStand = ActorData[i].SpriteActor.animationFrameset;
-				if((ActorData[i].AnimacionStand.GetFrameset(StrStand))!=null)
+				if(ActorData[i].AnimacionStand.GetFrameset(StrStand)!=null)
 				{
-				int  Val = (ActorData[i].AnimacionStand.GetFrameset(StrStand)).startFrame;
-				ActorData[i].SpriteActor.frameIndex = Val;
+				ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionStand.GetFrameset(StrStand).startFrame;
 				}
 			ActorData[i].SpriteActor.ForceUpdate();
 			ActorData[i].SpriteActor.Play();

@@ -18,8 +18,8 @@ public class perspectiva : MonoBehaviour {
 
 	void Awake () {
 		// The first child must carry an OTAnimatingSprite.
-		Personaje = transform.gameObject.transform.GetChild(0).GetComponent<OTAnimatingSprite>();
-		PersonajeGO = transform.gameObject.transform.GetChild(0).gameObject;
+		Personaje = transform.GetChild(0).GetComponent<OTAnimatingSprite>();
+		PersonajeGO = transform.GetChild(0).gameObject;
 		escalaInicio = transform.localScale;
 		PosicionInicio = Camera.mainCamera.WorldToScreenPoint(transform.position);	
 		if (Gestion._Vista)
@@ -30,8 +30,7 @@ public class perspectiva : MonoBehaviour {
 	}
 	
 	void OnDrawGizmosSelected() {
-        GameObject tt = GameObject.Find ("View");
-		Vista = tt.GetComponent<OTView>();
+		Vista = GameObject.Find ("View").GetComponent<OTView>();
         Gizmos.color = Color.white;
         // The horizon height is Screen.height times yPerspectiva, drawn across the view's world
         // width.
@@ -70,7 +69,6 @@ public class perspectiva : MonoBehaviour {
 
 		nuevaEscala.z = 0;
 	
-		Vector3 profundidad = new Vector3(transform.position.x,transform.position.y,transform.position.y);
 		// Scale grows as the object sits lower in the viewport. With factor 300, yPerspectiva 0
 		// and a viewport y of 0.25, the factor is (0.5 - 0.25) * 300 = 75 times the starting
 		// scale. At a viewport y of 0.5 the scale is zero.

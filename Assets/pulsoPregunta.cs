@@ -47,8 +47,7 @@ public class pulsoPregunta : MonoBehaviour {
 		if (gameObject.tag=="PreguntaPor")
 		{
 			ConversacionPlay.SendMessage("BorraConversaciones");	
-			ActivaPDA ActPDA = objGestion.GetComponent<ActivaPDA>();
-			ActPDA.CuestionarioPDA = CuestionarioOrigen;
+			objGestion.GetComponent<ActivaPDA>().CuestionarioPDA = CuestionarioOrigen;
 			objGestion.SendMessage("AbrePDA");
 		}
 		else
