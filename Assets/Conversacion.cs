@@ -186,8 +186,8 @@ public class Conversacion : MonoBehaviour {
 			// The subtitle comes from the translation table, not from Texto. The clip name up to
 			// its first space is looked up in ListaAudioClips, and that index selects the entry in
 			// ListaAudioTraduccion, so every clip needs an entry there.
-			string tempor = (Linea[l].Audio.name).Split(new string[]{" "},System.StringSplitOptions.None)[0];
-			int indiceAudio = Gestion.ListaAudioClips.IndexOf(tempor);
+			string nombreAudio = Linea[l].Audio.name.Split(new string[]{" "},System.StringSplitOptions.None)[0];
+			int indiceAudio = Gestion.ListaAudioClips.IndexOf(nombreAudio);
 			this.descompone(Gestion.ListaAudioTraduccion[indiceAudio]);
 			AudioPersonaje.clip = Linea[l].Audio;
 			AudioPersonaje.Play();
@@ -290,10 +290,10 @@ public class Conversacion : MonoBehaviour {
 						Cuestionario cu = CuestionarioBase.GetComponent<Cuestionario>();
 						if(Cierro==true)
 						{
-							if(Gestion.CuestinarioActivoRaiz)
+							if(Gestion.CuestionarioActivoRaiz)
 							{
 								// Desactivamos los cuestionarios y sus hijos
-								Gestion.CuestinarioActivoRaiz.SetActiveRecursively(false);
+								Gestion.CuestionarioActivoRaiz.SetActiveRecursively(false);
 							}
 							// Borramos todos los items del cuestionario que estan agrupados en un gameobject padre
 							GameObject[] Borro;

@@ -15,15 +15,15 @@ foreach (Language idioma in Enum.GetValues(typeof(Language))) {
 string TextDelIdioma= Enum.GetName(typeof(Language),idioma);
 GameObject ElTexto= Instantiate(InstSpriteTexto,gameObject.transform.position,Quaternion.identity)as GameObject;
 ElTexto.transform.parent=gameObject.transform;
-OTTextSprite otide= ElTexto.GetComponent<OTTextSprite>();
-otide.text=TextDelIdioma;
-otide.spriteContainer=FuenteTexto;
+OTTextSprite spriteTexto= ElTexto.GetComponent<OTTextSprite>();
+spriteTexto.text=TextDelIdioma;
+spriteTexto.spriteContainer=FuenteTexto;
 // Item i sits i*distancia below Desfase. For example, with distancia 50 the third item is 100
 // lower.
-otide.position=Desfase+Desplazamiento*i ;
-otide.size= new Vector2(0.7f,0.7f);
-BotoneMenuIdioma mBotone= ElTexto.GetComponent<BotoneMenuIdioma>();
-mBotone.Idioma=idioma;
+spriteTexto.position=Desfase+Desplazamiento*i ;
+spriteTexto.size= new Vector2(0.7f,0.7f);
+BotoneMenuIdioma boton= ElTexto.GetComponent<BotoneMenuIdioma>();
+boton.Idioma=idioma;
 
 i++;
 }

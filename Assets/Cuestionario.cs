@@ -108,7 +108,7 @@ public class Cuestionario : MonoBehaviour
 		// root when a line closes the questionnaire.
 		if(!Padre)
 		{
-			Gestion.CuestinarioActivoRaiz = gameObject;
+			Gestion.CuestionarioActivoRaiz = gameObject;
 		}
 		// Posicion Maxima Rama Derecha
 		Vector3 posIni = Camera.mainCamera.ViewportToWorldPoint(new Vector3(0.05f,0.42f,0));
@@ -273,9 +273,9 @@ public class Cuestionario : MonoBehaviour
 					{
 						// This uses the same translation-key rule as Conversacion, so the first
 						// line needs an Audio. Pause tags are stripped for the menu text.
-						string tempor2 = (cv.Linea[0].Audio.name).Split(new string[]{" "},System.StringSplitOptions.None)[0];
-						int indiceAudio2 = Gestion.ListaAudioClips.IndexOf(tempor2);
-						o.text = limpiaCadena(Gestion.ListaAudioTraduccion[indiceAudio2]);
+						string nombreAudio = cv.Linea[0].Audio.name.Split(new string[]{" "},System.StringSplitOptions.None)[0];
+						int indiceAudio = Gestion.ListaAudioClips.IndexOf(nombreAudio);
+						o.text = limpiaCadena(Gestion.ListaAudioTraduccion[indiceAudio]);
 					}
 					else
 					{
@@ -337,9 +337,9 @@ public class Cuestionario : MonoBehaviour
 		volvimos = true;
 		// Activamos el cuadro del cuestionario desde setting ya que esta desactivado
 		ObjBackground.active = true;
-		// d counts the lines left visible. When none remain, the menu destroys its items and
-		// disables itself.
-		int d = 0;
+		// lineasVisibles counts the lines left visible. When none remain, the menu destroys its
+		// items and disables itself.
+		int lineasVisibles = 0;
 		// Activamos solo los textos que podemos y debemos escuchar
 		for(int i = 0; i <LineaTexto.Length;i++)
 		{
@@ -363,7 +363,7 @@ public class Cuestionario : MonoBehaviour
 						{
 							LineaTexto[i].active = true;
 						}
-						d++;
+						lineasVisibles++;
 					}
 				}
 			}
@@ -377,11 +377,11 @@ public class Cuestionario : MonoBehaviour
 						LineaTexto[i].active = true;
 						Debug.Log("Activo-> "+LineaC[i].Texto+LineaTexto[i].name);
 					}
-					d++;
+					lineasVisibles++;
 				}
 			}
 		}
-		if(d==0)
+		if(lineasVisibles==0)
 		{
 			Destroy(ObjPadre);
 			gameObject.active = false;

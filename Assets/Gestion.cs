@@ -32,7 +32,7 @@ public class Gestion : MonoBehaviour {
 	// Cuestionario Actual
 	public static List<Color> _ListaSpritesTextos = new List<Color>();
 	
-	public static GameObject CuestinarioActivoRaiz = null;
+	public static GameObject CuestionarioActivoRaiz = null;
 	
 	public static int NumeroIngredientes = 0;
 	//INIT
@@ -343,10 +343,10 @@ public class Gestion : MonoBehaviour {
 			}
 			// Every bag object must carry an OTSprite; its drag and exit callbacks drive the
 			// combination logic.
-			OTSprite temp = ObjetosBolso[i].Objeto.GetComponent<OTSprite>();
-			temp.onDragEnd = SolteSobre;
-			temp.onDragStart = EmpiezoDrag;
-			temp.onExit = SaliDelBolso;
+			OTSprite sprite = ObjetosBolso[i].Objeto.GetComponent<OTSprite>();
+			sprite.onDragEnd = SolteSobre;
+			sprite.onDragStart = EmpiezoDrag;
+			sprite.onExit = SaliDelBolso;
 			
 		}
 		
@@ -1217,10 +1217,10 @@ public class Gestion : MonoBehaviour {
 	
 	void LimpiaNivel()
 	{
-		GameObject ToyGameObjectDestroy = GameObject.Find("/00 Gestion/NIVEL");
-		if (ToyGameObjectDestroy)
+		GameObject NivelBorrar = GameObject.Find("/00 Gestion/NIVEL");
+		if (NivelBorrar)
 		{
-			Destroy(ToyGameObjectDestroy);	
+			Destroy(NivelBorrar);	
 		}
 
 		// These arrays hold what OnLevelWasLoaded collected for the scene being left. Both start
@@ -1309,10 +1309,10 @@ public class Gestion : MonoBehaviour {
 		}
 	}
 	
-	void CambiaIdioma(Language NuevoIdioam)
+	void CambiaIdioma(Language NuevoIdioma)
 	{
 		// Transcripts and GUI text depend on the language file, so they are reloaded after it.
-		LanguageManager.LoadLanguageFile(NuevoIdioam);
+		LanguageManager.LoadLanguageFile(NuevoIdioma);
 		LeeTranscripciones();
 		GuiOBJ.BroadcastMessage("ParseText",SendMessageOptions.DontRequireReceiver);
 	}
@@ -1541,12 +1541,12 @@ public class Gestion : MonoBehaviour {
 			nombrevar == "observador" ||
 			nombrevar == "bromas")
 		{
-			int temp = objEstados.ObtenerValorLogro(nombrevar);
+			int valor = objEstados.ObtenerValorLogro(nombrevar);
 			// A value of -1 is left unchanged; any other value goes up by one. Only the listed
 			// names count; "rapido" grows through IncrementarTiempo.
-			if (temp != -1)
+			if (valor != -1)
 			{
-				objEstados.ActualizarValorLogro(nombrevar, temp + 1);
+				objEstados.ActualizarValorLogro(nombrevar, valor + 1);
 			}
 		}
 		}
@@ -1749,10 +1749,10 @@ public class Gestion : MonoBehaviour {
 			int elapsedtime = (int)(Time.time - TimeAtStart);
 			TimeAtStart = Time.time;
 			
-			int temp = objEstados.ObtenerValorLogro("rapido");
-			if (temp != -1)
+			int valor = objEstados.ObtenerValorLogro("rapido");
+			if (valor != -1)
 			{
-				objEstados.ActualizarValorLogro("rapido", temp + elapsedtime);
+				objEstados.ActualizarValorLogro("rapido", valor + elapsedtime);
 			}
 		}
 	}

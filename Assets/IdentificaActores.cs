@@ -85,10 +85,10 @@ public class IdentificaActores : MonoBehaviour
 				{
 					// The frame is reset to the start of the current frameset before the animation
 					// is swapped.
-					string Str = ActorData[i].SpriteActor.animationFrameset;
-					if(ActorData[i].AnimacionHabla.GetFrameset(Str)!=null)
+					string Frameset = ActorData[i].SpriteActor.animationFrameset;
+					if(ActorData[i].AnimacionHabla.GetFrameset(Frameset)!=null)
 					{
-					ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionHabla.GetFrameset(Str).startFrame;
+					ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionHabla.GetFrameset(Frameset).startFrame;
 					}
 					
 					ActorData[i].SpriteActor.animation = ActorData[i].AnimacionStand;
@@ -118,10 +118,10 @@ public class IdentificaActores : MonoBehaviour
 				{
 					// The frameset name is read before the animation changes. The stand branch
 					// below reads it after assigning the stand animation.
-					string StStr = ActorData[i].SpriteActor.animationFrameset;
-					if(ActorData[i].AnimacionStand!=null&&ActorData[i].AnimacionStand.GetFrameset(StStr)!=null)
+					string Frameset = ActorData[i].SpriteActor.animationFrameset;
+					if(ActorData[i].AnimacionStand!=null&&ActorData[i].AnimacionStand.GetFrameset(Frameset)!=null)
 					{
-					ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionStand.GetFrameset(StStr).startFrame;
+					ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionStand.GetFrameset(Frameset).startFrame;
 					}
 					
 					ActorData[i].SpriteActor.animation = ActorData[i].AnimacionHabla;
@@ -140,10 +140,10 @@ public class IdentificaActores : MonoBehaviour
 			if(ActorData[i].AnimacionStand!=null)
 			{
 			ActorData[i].SpriteActor.animation = ActorData[i].AnimacionStand;
-				string StrStand = ActorData[i].SpriteActor.animationFrameset;
-				if(ActorData[i].AnimacionStand.GetFrameset(StrStand)!=null)
+				string Frameset = ActorData[i].SpriteActor.animationFrameset;
+				if(ActorData[i].AnimacionStand.GetFrameset(Frameset)!=null)
 				{
-				ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionStand.GetFrameset(StrStand).startFrame;
+				ActorData[i].SpriteActor.frameIndex = ActorData[i].AnimacionStand.GetFrameset(Frameset).startFrame;
 				}
 			ActorData[i].SpriteActor.ForceUpdate();
 			ActorData[i].SpriteActor.Play();

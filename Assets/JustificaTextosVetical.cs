@@ -15,9 +15,9 @@ public class JustificaTextosVetical : MonoBehaviour {
 	private void TraduceTextos(){
 		
 		for (int i=0 ; i <ListaObjetos.Length; i++){
-			OTTextSprite mio=ListaObjetos[i].GetComponent<OTTextSprite>();
+			OTTextSprite texto=ListaObjetos[i].GetComponent<OTTextSprite>();
 			// Each text object's name is used as its translation key.
-			mio.text=LanguageManager.GetText(mio.name);
+			texto.text=LanguageManager.GetText(texto.name);
 			
 		}
 		

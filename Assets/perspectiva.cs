@@ -42,7 +42,7 @@ public class perspectiva : MonoBehaviour {
 		Vector3 posScreen = Camera.mainCamera.WorldToViewportPoint(transform.position);
 		//EFECTO SCROLL
 		if(Gestion._Vista) {
-			Vector2 posisionify = Gestion._Vista.position;
+			Vector2 posicionVista = Gestion._Vista.position;
 			if (posScreen.x < 0.6f && posScreen.x > 0.4f){
 				ScrollActivo = false;
 			}else{
@@ -54,13 +54,13 @@ public class perspectiva : MonoBehaviour {
 				
 				// Each frame the view covers a Time.deltaTime * 2.8 fraction of the remaining
 				// distance, so it eases in and slows near the target.
-				posisionify.x = Mathf.Lerp (posisionify.x,destino.x,Time.deltaTime*2.8f);
-				if (posisionify.x == destino.x){
+				posicionVista.x = Mathf.Lerp (posicionVista.x,destino.x,Time.deltaTime*2.8f);
+				if (posicionVista.x == destino.x){
 					Llegue = true;
 				}
 			}
 			// Vista is only set in Awake when Gestion._Vista already existed.
-			Vista.position = posisionify;
+			Vista.position = posicionVista;
 
 		}
 		//EFECTO SCROLL
