@@ -1386,7 +1386,7 @@ public class Gestion : MonoBehaviour {
 	public void RecuperaEscena()
 	{
 		Vista.position = PosicionVista;
-		NivelObjeto.transform.position = new Vector3(0,0,0); 
+		NivelObjeto.transform.position = Vector3.zero;
 	}
 	
 	
@@ -1436,7 +1436,7 @@ public class Gestion : MonoBehaviour {
 			//Recupera la posicion de la vista y el nivel
 			Vista.position = PosicionVista;
 			
-			NivelObjeto.transform.position = new Vector3(0,0,0); 
+			NivelObjeto.transform.position = Vector3.zero;
 			
 			//Activamos la Barra de Iconos Abajo a la derecha
 			BarraIconos.SetActiveRecursively(true);
