@@ -1100,12 +1100,12 @@ public class Gestion : MonoBehaviour {
 		CargaNivel (Estados.NumeroNivel);
 	}
 	
-	public void SalvaPartida(string FicheroCargar)
+	public void SalvaPartida(string FicheroSalvar)
 	{
 		CierraTodo();
 		MenuCargar = false;
 		MenuGrabar = false;
-		objEstados.SalvaFichero (FicheroCargar);
+		objEstados.SalvaFichero (FicheroSalvar);
 		
 		IrAlMenu();
 	}
