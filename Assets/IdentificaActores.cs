@@ -8,12 +8,12 @@ using System.Collections.Generic;
 // AS3 style, casi no he modificado el script original, mantengo su velocidad de ejecucion.
 
 
+/// <summary>
+/// Looks up actors by enum and switches each one's sprite between its talk and stand
+/// animations.
+/// </summary>
 public class IdentificaActores : MonoBehaviour 
 {
-	/// <summary>
-	/// Looks up actors by enum and switches each one's sprite between its talk and stand
-	/// animations.
-	/// </summary>
 	int IndiceStand;
 	int IndiceTalk ;
 	
