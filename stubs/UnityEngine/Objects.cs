@@ -101,7 +101,6 @@ namespace UnityEngine
 		public Renderer renderer => go.renderer;
 		public Camera camera => go.camera;
 		public Collider collider => go.collider;
-		public Component GetComponent(Type t) => go.GetComponent(t);
 		public T GetComponent<T>() where T : Component => go.GetComponent<T>();
 		public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
